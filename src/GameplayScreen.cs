@@ -93,6 +93,8 @@ namespace ManagerGame
         SoundEffect casher;
         SoundEffectInstance casherInstance;
 
+        MessageBoxScreen loadFailedMessageBox;
+
         int maxTurns = Options.TurnsAtStart;
         int TurnKeyTicker = 0;
         #endregion
@@ -134,8 +136,10 @@ namespace ManagerGame
                     else
                     {
                         string message = "Sorry! Loading game failed. :(";
-                        MessageBoxScreen confirmGameShouldLoad = new MessageBoxScreen(message ,false);
-                        ScreenManager.AddScreen(confirmGameShouldLoad, null);
+                        // The screen has no ScreenManager yet, so Update adds the message box, and the
+                        // game goes on with the shared manager.
+                        loadFailedMessageBox = new MessageBoxScreen(message ,false);
+                        manager = Manager.Instance;
                     }
                     
 
@@ -274,6 +278,12 @@ namespace ManagerGame
             // false is passed for coveredByOtherScreen, so the base class keeps this screen fully
             // transitioned on even under a popup. Only pauseAlpha below dims it.
             base.Update(gameTime, otherScreenHasFocus, false);
+
+            if (loadFailedMessageBox != null)
+            {
+                ScreenManager.AddScreen(loadFailedMessageBox, null);
+                loadFailedMessageBox = null;
+            }
 
             if (Keyboard.GetState().IsKeyDown(Keys.T))
             {
