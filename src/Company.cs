@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -20,6 +21,7 @@ namespace ManagerGame
         // Numbers the companies of a game from 1.
         private static int idCounter;
 
+        private int id;
         private int workerAmountIndex;
         private int salaryAmountIndex;
 
@@ -40,7 +42,19 @@ namespace ManagerGame
             return company;
         }
 
-        public int Id { get; set; }
+        /// <summary>
+        /// Also moves the counter past a loaded company's number, so that the companies bought
+        /// after a load are not numbered again.
+        /// </summary>
+        public int Id
+        {
+            get { return id; }
+            set
+            {
+                id = value;
+                idCounter = Math.Max(idCounter, value);
+            }
+        }
 
         public double Income { get; set; }
 

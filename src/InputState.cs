@@ -14,8 +14,8 @@ namespace ManagerGame
         public readonly KeyboardState[] CurrentKeyboardStates = new KeyboardState[MaxInputs];
         public readonly GamePadState[] CurrentGamePadStates = new GamePadState[MaxInputs];
 
-        public readonly KeyboardState[] LastKeyboardStates = new KeyboardState[MaxInputs];
-        public readonly GamePadState[] LastGamePadStates = new GamePadState[MaxInputs];
+        readonly KeyboardState[] lastKeyboardStates = new KeyboardState[MaxInputs];
+        readonly GamePadState[] lastGamePadStates = new GamePadState[MaxInputs];
 
         /// <summary>
         /// Whether each gamepad was ever connected, so that unplugging it pauses the game.
@@ -26,8 +26,8 @@ namespace ManagerGame
         {
             for (int i = 0; i < MaxInputs; i++)
             {
-                LastKeyboardStates[i] = CurrentKeyboardStates[i];
-                LastGamePadStates[i] = CurrentGamePadStates[i];
+                lastKeyboardStates[i] = CurrentKeyboardStates[i];
+                lastGamePadStates[i] = CurrentGamePadStates[i];
 
                 CurrentKeyboardStates[i] = Keyboard.GetState();
                 CurrentGamePadStates[i] = GamePad.GetState((PlayerIndex)i);
@@ -47,7 +47,7 @@ namespace ManagerGame
             {
                 playerIndex = (PlayerIndex)i;
                 if ((controllingPlayer == null || controllingPlayer == playerIndex) &&
-                    CurrentKeyboardStates[i].IsKeyDown(key) && LastKeyboardStates[i].IsKeyUp(key))
+                    CurrentKeyboardStates[i].IsKeyDown(key) && lastKeyboardStates[i].IsKeyUp(key))
                     return true;
             }
 
@@ -64,7 +64,7 @@ namespace ManagerGame
             {
                 playerIndex = (PlayerIndex)i;
                 if ((controllingPlayer == null || controllingPlayer == playerIndex) &&
-                    CurrentGamePadStates[i].IsButtonDown(button) && LastGamePadStates[i].IsButtonUp(button))
+                    CurrentGamePadStates[i].IsButtonDown(button) && lastGamePadStates[i].IsButtonUp(button))
                     return true;
             }
 

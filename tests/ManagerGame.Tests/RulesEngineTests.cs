@@ -57,6 +57,16 @@ namespace ManagerGameTests
         }
 
         [Fact]
+        public void ResettingTheCompanyCountersNumbersTheCompaniesOfANewGameFromOne()
+        {
+            Manager oldGame = ManagerWith(BusinessWith(BusinessType.Pub, 2));
+
+            RulesEngine.ResetCompanyIdCounters(oldGame);
+
+            Assert.Equal(1, Company.Create(BusinessType.PimpCave).Id);
+        }
+
+        [Fact]
         public void ATotalRiskBelowThePoliceChanceGetsTheManagerCaught()
         {
             // Three underpaid drug joints come to -1.5, below the lowest police chance of -1.4.
