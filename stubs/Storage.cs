@@ -1,7 +1,7 @@
 // Stand-in for XNA 4.0's Microsoft.Xna.Framework.Storage, which MonoGame does not have. It holds only
 // the members this game calls. The device selector needs no player choice, so its result is already
-// complete, and a container is a real folder, named after the container, under the user's local
-// application data folder (~/.local/share on Linux).
+// complete (the game passes no callback), and a container is a real folder, named after the
+// container, under the user's local application data folder (~/.local/share on Linux).
 using System;
 using System.IO;
 using System.Threading;
@@ -12,10 +12,7 @@ namespace Microsoft.Xna.Framework.Storage
     {
         public static IAsyncResult BeginShowSelector(PlayerIndex player, AsyncCallback callback, object state)
         {
-            var result = new CompletedResult(state, new StorageDevice());
-            if (callback != null)
-                callback(result);
-            return result;
+            return new CompletedResult(state, new StorageDevice());
         }
 
         public static StorageDevice EndShowSelector(IAsyncResult result)
@@ -28,10 +25,7 @@ namespace Microsoft.Xna.Framework.Storage
             string folder = Path.Combine(
                 Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create),
                 displayName);
-            var result = new CompletedResult(state, new StorageContainer(folder));
-            if (callback != null)
-                callback(result);
-            return result;
+            return new CompletedResult(state, new StorageContainer(folder));
         }
 
         public StorageContainer EndOpenContainer(IAsyncResult result)
