@@ -110,16 +110,15 @@ namespace ManagerGame
 
         public GameplayScreen(bool managerLoadedFromMemory , string gameName)
         {
-            
+            manager = Manager.Instance;
             //when continue with loading game , this consturcture is called instead of default one
             if (managerLoadedFromMemory)
             {
-                // BeginShowSelector is asynchronous. The device is only taken if it completed at
-                // once; otherwise nothing loads and the singleton manager from the default
-                // constructor is not assigned here.
+                // BeginShowSelector is asynchronous, so the device is taken once it has completed.
                 result =
                     StorageDevice.BeginShowSelector(
                     PlayerIndex.One, null, null);
+                result.AsyncWaitHandle.WaitOne();
                 if (result.IsCompleted)
                 {
                     StorageDevice device =
@@ -514,6 +513,7 @@ namespace ManagerGame
                     result =
                     StorageDevice.BeginShowSelector(
                     PlayerIndex.One, null, null);
+                    result.AsyncWaitHandle.WaitOne();
                     if (result.IsCompleted)
                     {
                         StorageDevice device =

@@ -61,8 +61,8 @@ namespace ManagerGame
 
             IAsyncResult result = StorageDevice.BeginShowSelector(0, null, null);
 
-            // The saved-game list is built only when the selector result is already complete;
-            // otherwise nothing is shown.
+            // The saved-game list is built once the selector has completed.
+            result.AsyncWaitHandle.WaitOne();
             if (result.IsCompleted)
             {
                 //zero indicates that the device selection should be based on the player

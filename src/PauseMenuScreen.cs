@@ -32,6 +32,7 @@ namespace ManagerGame
         {
             IAsyncResult result = StorageDevice.BeginShowSelector(e.PlayerIndex, null, null);
 
+            result.AsyncWaitHandle.WaitOne();
             if (result.IsCompleted)
             {
                 StorageDevice device = StorageDevice.EndShowSelector(result);

@@ -55,6 +55,16 @@ namespace ManagerGameTests
         }
 
         [Fact]
+        public void AGameplayScreenBuiltWithoutALoadPlaysOnWithTheSharedManager()
+        {
+            Manager.InitializeManager();
+
+            new GameplayScreen(false, null).Update(new GameTime(), true, false);
+
+            Assert.Equal(3, Manager.Instance.BusinessList.Count);
+        }
+
+        [Fact]
         public void GameSaverSavesListsAndLoadsAGameAndGivesNullForAGameItCannotRead()
         {
             string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
