@@ -18,9 +18,9 @@ namespace ManagerGame
             // With no businesses the turn is not counted and false is returned.
             if (manager.BusinessList != null)
             {
-                foreach (Business bisnes in manager.BusinessList)
+                foreach (Business business in manager.BusinessList)
                 {
-                    CalculateValues(bisnes);
+                    CalculateValues(business);
                 }
 
                 // Runs after CalculateValues, because income and police checks read the
@@ -38,11 +38,11 @@ namespace ManagerGame
         {
             if (manager.BusinessList != null)
             {
-                foreach (Business bisnes in manager.BusinessList)
+                foreach (Business business in manager.BusinessList)
                 {
-                    if (bisnes.Companies != null)
+                    if (business.Companies != null)
                     {
-                        foreach (Company comp in bisnes.Companies)
+                        foreach (Company comp in business.Companies)
                         {
                             comp.ResetCounters();
                         }
@@ -53,17 +53,17 @@ namespace ManagerGame
 
         public void CalculateTotalIncome(Manager manager)
         {
-            foreach (Business bisnes in manager.BusinessList)
+            foreach (Business business in manager.BusinessList)
             {
-                manager.Money = manager.Money + bisnes.TotalIncome;
+                manager.Money = manager.Money + business.TotalIncome;
             }
         }
 
-        public Business CalculateValues(Business bisnes)
+        public Business CalculateValues(Business business)
         {
-            bisnes.TotalRisk = 0.0;
-            bisnes.TotalIncome = 0.0;
-            foreach (var company in bisnes.Companies)
+            business.TotalRisk = 0.0;
+            business.TotalIncome = 0.0;
+            foreach (var company in business.Companies)
             {
                 var rand = new Random();
 
@@ -73,22 +73,22 @@ namespace ManagerGame
                 // 500. Salary 50 then leaves 350 net.
                 var income = Math.Round(company.Income * (rand.NextDouble() + 0.5) * ((int) company.Happiness + (double) company.Workers), 2);
 
-                bisnes.TotalIncome += income - (company.Salary * company.Workers);
+                business.TotalIncome += income - (company.Salary * company.Workers);
 
                 if (company.Happiness == Happiness.Happy)
                 {
                     // Happy companies add risk and cost a flat 200 a turn.
-                    bisnes.TotalRisk += 0.2; 
-                    bisnes.TotalIncome -= 200;
+                    business.TotalRisk += 0.2; 
+                    business.TotalIncome -= 200;
                 }
 
                 if (company.Happiness == Happiness.NotThatHappy)
-                    bisnes.TotalRisk -= 0.2;
+                    business.TotalRisk -= 0.2;
 
-                bisnes.TotalRisk += company.Risk;
+                business.TotalRisk += company.Risk;
             }
 
-            return bisnes;
+            return business;
         }
 
         public void CalculatePoliceIntervention(Manager manager)
@@ -96,9 +96,9 @@ namespace ManagerGame
             var rand = new Random();
             _totalRisk = 0.0;
 
-            foreach (Business bisnes in manager.BusinessList)
+            foreach (Business business in manager.BusinessList)
             {
-                _totalRisk += bisnes.TotalRisk;
+                _totalRisk += business.TotalRisk;
             }
 
             //Get a round number from -0.4 to -1.4
