@@ -408,10 +408,9 @@ namespace ManagerGame
                     Business pub = null;
                     foreach (var business in manager.BusinessList)
                     {
-                        var singleBusiness = business;
-                        if (singleBusiness.CompanyType == BusinessType.Pub)
+                        if (business.CompanyType == BusinessType.Pub)
                         {
-                            pub = singleBusiness;
+                            pub = business;
                             
                         }
                     }
@@ -425,10 +424,9 @@ namespace ManagerGame
                     Business pimpCave = null;
                     foreach (var business in manager.BusinessList)
                     {
-                        var singleBusiness = business;
-                        if (singleBusiness.CompanyType == BusinessType.PimpCave)
+                        if (business.CompanyType == BusinessType.PimpCave)
                         {
-                            pimpCave = singleBusiness;
+                            pimpCave = business;
                         }
                     }
                     ScreenManager.AddScreen(new UserInputScreen(pimpCave, manager), ControllingPlayer);
@@ -441,10 +439,9 @@ namespace ManagerGame
                     Business drugJoint = null;
                     foreach(var business in manager.BusinessList)
                     {
-                        var singleBusiness = business;
-                        if (singleBusiness.CompanyType == BusinessType.DrugJoint)
+                        if (business.CompanyType == BusinessType.DrugJoint)
                         {
-                            drugJoint = singleBusiness;
+                            drugJoint = business;
                         }
                     }
                     ScreenManager.AddScreen(new UserInputScreen(drugJoint, manager), ControllingPlayer);
