@@ -604,15 +604,15 @@ namespace ManagerGame
 
 
             barPosition = new Vector2(
-                (float)(house.Width * 11), 0);
+                house.Width * 11, 0);
             // The office is drawn 32 pixels above the screen top, so its top part is clipped.
-            officePosition = new Vector2((float)(house.Width), -32);
+            officePosition = new Vector2(house.Width, -32);
             pimpPosition = new Vector2(
-                (float)(house.Width * 16),
-                (float)(2 * house.Height + road.Height + 3 * sideWalk.Height));
+                house.Width * 16,
+                2 * house.Height + road.Height + 3 * sideWalk.Height);
             drugPosition = new Vector2(
-                (float)(house.Width * 2 + sideWalk.Width),
-                (float)(house.Height + road.Height + sideWalk.Height * 2));
+                house.Width * 2 + sideWalk.Width,
+                house.Height + road.Height + sideWalk.Height * 2);
 
             ScreenManager.GraphicsDevice.Clear(ClearOptions.Target, Color.CornflowerBlue, 0, 0);
 

@@ -71,7 +71,7 @@ namespace ManagerGame
 
                 // Example: Income 100, roll 0.5 (factor 1.0), happiness value 2, Workers 3 gives
                 // 500. Salary 50 then leaves 350 net.
-                var income = Math.Round(company.Income * (rand.NextDouble() + 0.5) * ((int) company.Happiness + (double) company.Workers), 2);
+                var income = Math.Round(company.Income * (rand.NextDouble() + 0.5) * ((int) company.Happiness + company.Workers), 2);
 
                 business.TotalIncome += income - (company.Salary * company.Workers);
 
