@@ -56,24 +56,21 @@ namespace ManagerGame
 
         private void LoadGameMenuEntrySelected(object sender, PlayerIndexEventArgs e)
         {
-            string[] txt;
-            int size = 0;
+            string[] savedGames;
 
-            IAsyncResult result = StorageDevice.BeginShowSelector(0, null, null);
+            IAsyncResult result = StorageDevice.BeginShowSelector(PlayerIndex.One, null, null);
 
             // The saved-game list is built once the selector has completed.
             result.AsyncWaitHandle.WaitOne();
             if (result.IsCompleted)
             {
-                //zero indicates that the device selection should be based on the player
                 StorageDevice device = StorageDevice.EndShowSelector(result);
-                txt = GameSaver.GetAListOfSavedGameFiles(device);
-                size = txt.Length;
+                savedGames = GameSaver.GetAListOfSavedGameFiles(device);
 
                 // With an empty list, a message box appears instead of the load screen.
-                if (size > 0)
+                if (savedGames.Length > 0)
                 {
-                    ScreenManager.AddScreen(new LoadGameScreen(txt), e.PlayerIndex);
+                    ScreenManager.AddScreen(new LoadGameScreen(savedGames), e.PlayerIndex);
 
                 }
                 else
